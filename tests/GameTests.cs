@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives play/'s scene builder and command runner as the program does, from a wiped save.
+/// </summary>
+public class GameTests
+{
+	public GameTests()
+	{
+		PlayerPrefs.DeleteAll();
+	}
+	
+	static StringWriter output;
+	
+	/// <summary>
+	/// Starts scene as the program does and runs the commands; returns all that was printed.
+	/// </summary>
+	static string Play(int scene, params string[] commands)
+	{
+		output = new StringWriter();
+		Console.SetOut(output);
+		EngineLoop.quit = false;
+		Time.timeScale = 1;
+		AudioSource.played.Clear();
+		AdsCaller.showInterstitial = false;
+		Scenes.Start(scene);
+		return Run(commands);
+	}
+	
+	static string Run(params string[] commands)
+	{
+		foreach (string command in commands)
+		{
+			if (!Commands.Run(command))
+				break;
+		}
+		return output.ToString();
+	}
+	
+	static int Count(string output, string line)
+	{
+		return Regex.Matches(output, "^" + Regex.Escape(line) + "$", RegexOptions.Multiline).Count;
+	}
+	
+	static T Find<T>(string name)
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+	
+	static object Call(object target, string method, params object[] args)
+	{
+		return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+	}
+	
+	static float LevelClearAfter(int level, string wait)
+	{
+		Play(level, wait);
+		Find<GameManager>("GameManager").LevelClear();
+		return PlayerPrefs.GetFloat("Level" + (level + 1) + "SteadyAimTime");
+	}
+	
+	// Job 1
+	[Fact]
+	public void MainMenuSlidesInWithASoundEachMusicAndEscapeQuitsFromTheMainScreen()
+	{
+		string output = Play(0, "wait 1", "show", "click play", "key Escape");
+		Assert.Equal(4, Count(output, "sound menuMoveFX"));
+		Assert.Contains("music mainMenuFX", output);
+		Assert.DoesNotContain("quit", output);
+		Assert.EndsWith("quit\n", Play(0, "key Escape"));
+		PlayerPrefs.SetString("Music", "OFF");
+		Assert.DoesNotContain("music", Play(0, "show"));
+	}
+	
+	// Job 2
+	[Fact]
+	public void PlayOffersLevelOneWhichLoadsSceneTwoAndBackSaves()
+	{
+		string output = Play(0, "click play", "show", "click back", "prefs", "click play", "click level1", "show");
+		Assert.Equal(2, Count(output, "button level1"));
+		Assert.DoesNotContain("button level2", output);
+		Assert.Contains("heyzapads2 = 1", output);
+		Assert.Contains("label \"Loading...\"", output);
+		Assert.Equal(2, Application.loadedLevel);
+	}
+	
+	[Theory]
+	[InlineData(0, "level1", 2)]
+	[InlineData(2, "level1 level2", 3)]
+	[InlineData(3, "level1 level2 level3", 4)]
+	[InlineData(4, "level1 level3", 5)]
+	[InlineData(5, "level1 level3", 6)]
+	public void LevelButtonsFollowUnlockedLevel(int unlocked, string buttons, int lastScene)
+	{
+		PlayerPrefs.SetInt("UnlockedLevel", unlocked);
+		string output = Play(0, "click play", "show");
+		string[] shown = buttons.Split(' ');
+		Assert.Equal(shown, Regex.Matches(output, "button (level\\d)").Select(m => m.Groups[1].Value).Distinct());
+		Play(0, "click play", "click " + shown.Last());
+		Assert.Equal(lastScene, Application.loadedLevel);
+	}
+	
+	// Job 3
+	[Fact]
+	public void SettingsTurnMusicAndSoundOffAndOnAndSaveThem()
+	{
+		string output = Play(0, "click settings", "click musicOn", "show", "prefs", "click soundOn", "prefs");
+		Assert.DoesNotContain("music mainMenuFX", output);
+		Assert.Contains("Music = OFF", output);
+		Assert.Contains("Sound = OFF", output);
+		output = Play(0, "click settings", "click musicOff", "click soundOff", "show", "prefs", "click back", "show");
+		Assert.Contains("music mainMenuFX", output);
+		Assert.Contains("Music = ON", output);
+		Assert.Contains("Sound = ON", output);
+		Assert.Contains("button play", output);
+	}
+	
+	// Job 4
+	[Fact]
+	public void ResetWarnsAndYesWipesEverySavedValueWhileNoReturnsToSettings()
+	{
+		PlayerPrefs.SetInt("Level2", 1);
+		string output = Play(0, "click settings", "click reset", "wait 1", "show", "click no", "show");
+		Assert.Contains("label \"WARNING!\"", output);
+		Assert.Contains("button musicOn", output.Substring(output.LastIndexOf("scene 0")));
+		Play(0, "click settings", "click reset", "wait 1", "click yes");
+		Assert.Empty(PlayerPrefs.All);
+	}
+	
+	// Job 5
+	[Theory]
+	[InlineData(0, "ui Level3 button locked sprite red")]
+	[InlineData(1, "ui Level3 button sprite blue")]
+	[InlineData(2, "ui Level3 button sprite blue")]
+	public void LevelLockFollowsTheSavedLevel(int saved, string shown)
+	{
+		PlayerPrefs.SetInt("Level3", saved);
+		string output = Play(0, "show");
+		Assert.Contains(shown, output);
+		Assert.Contains("ui Level2 button locked sprite red", output);
+	}
+}
