@@ -573,11 +573,12 @@ public class GameManager : MonoBehaviour
 			replaybtn.SetActive(!replayCheck && !mainMenuCheck && !nextLevelCheck);
 			nextbtn.SetActive(!replayCheck && !mainMenuCheck && !nextLevelCheck);
 			hmebtn.SetActive(!replayCheck && !mainMenuCheck && !nextLevelCheck);
-			// The confirm panel replaces the button row while any choice awaits a yes or no.
-			Areyousurepanel.SetActive(replayCheck || mainMenuCheck || nextLevelCheck);
-			menuyesbtn.SetActive(mainMenuCheck);
-			replayyesbtn.SetActive(replayCheck);
 		}
+		// The confirm panel replaces the button row while any choice awaits a yes or no.
+		Areyousurepanel.SetActive(replayCheck || mainMenuCheck || nextLevelCheck);
+		menuyesbtn.SetActive(mainMenuCheck);
+		replayyesbtn.SetActive(replayCheck);
+		nextlevelbtnyes.SetActive(nextLevelCheck);
 	}
 
 	private void LoadGameOverAd()

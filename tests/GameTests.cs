@@ -147,4 +147,77 @@ public class GameTests
 		Assert.Contains(shown, output);
 		Assert.Contains("ui Level2 button locked sprite red", output);
 	}
+	
+	// Job 6
+	[Fact]
+	public void LevelStartsFrozenAndAKeyAfterTheInfoBoxStartsPlay()
+	{
+		string output = Play(1, "key Space", "show", "wait 1", "show");
+		Assert.DoesNotContain("LEVEL INFO", output.Substring(0, output.LastIndexOf("scene 1")));
+		Assert.Contains("label \"LEVEL INFO\"", output);
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Find<FPSInputController>("Player").blockInput);
+		output = Play(1, "wait 1", "key Space", "wait 3", "show");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Find<FPSInputController>("Player").blockInput);
+		Assert.Contains("label \"4\"", output);
+		Assert.Contains("music levelFX", output);
+		Assert.DoesNotContain("(no listener)", output);
+	}
+	
+	[Theory]
+	[InlineData(1, 75, 60)]
+	[InlineData(2, 75, 75)]
+	[InlineData(2, -1, 0)]
+	[InlineData(3, 40, 40)]
+	public void SteadyAimTimeIsSixtyOnLevelOneElseTheSavedValue(int level, float saved, float expected)
+	{
+		if (saved >= 0)
+			PlayerPrefs.SetFloat("Level" + level + "SteadyAimTime", saved);
+		Play(level);
+		Assert.Equal(expected, Find<FPSInputController>("Player").steadyAimTime);
+	}
+	
+	[Fact]
+	public void TimerIsNotDrawnOnLevelTenAndSettingsOffSilenceTheLevel()
+	{
+		Assert.Contains("label \"0\"", Play(1, "show"));
+		Assert.DoesNotContain("label \"0\"", Play(10, "show"));
+		PlayerPrefs.SetString("Music", "OFF");
+		PlayerPrefs.SetString("Sound", "OFF");
+		string output = Play(1, "click pause", "show");
+		Assert.DoesNotContain("music levelFX", output);
+		Assert.Contains("(no listener)", output);
+		Assert.Contains("nothing to click: pause", output);
+	}
+	
+	// Job 7
+	[Fact]
+	public void PauseShowsItsPanelResumeRestoresPlayAndHomeLoadsTheMenu()
+	{
+		string output = Play(1, "wait 1", "key P", "key Space", "key P", "show");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("ui resumebtn button", output);
+		Assert.DoesNotContain("label \"100\"", output.Substring(output.LastIndexOf("scene 1")));
+		Play(1, "wait 1", "key Space", "click pause", "click resumebtn");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Find<FPSInputController>("Player").blockInput);
+		Play(1, "wait 1", "key Space", "key P", "click hmebtn", "click menuyesbtn");
+		Assert.Equal(0, Application.loadedLevel);
+	}
+	
+	[Fact]
+	public void ConfirmPanelOnThePauseScreenAsksForItsOwnChoice()
+	{
+		string output = Play(1, "wait 1", "key Space", "key P", "click replaybtn", "show", "click nobtn", "show", "click hmebtn", "show", "click replayyesbtn");
+		string[] shows = output.Split("scene 1  ");
+		Assert.Contains("ui replayyesbtn button\nui nobtn button\n", shows[1]);
+		Assert.DoesNotContain("resumebtn", shows[1]);
+		Assert.Contains("ui resumebtn button\nui replaybtn button\nui hmebtn button\n", shows[2]);
+		Assert.Contains("ui menuyesbtn button\nui nobtn button\n", shows[3]);
+		Assert.Contains("nothing to click: replayyesbtn", output);
+		Play(1, "wait 1", "key Space", "key P", "click replaybtn", "click replayyesbtn", "wait 0.02");
+		Assert.Equal(0, Time.timeScale);
+		Assert.False(GameManager.pause);
+	}
 }
