@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Advertisements;
 
 /// <summary>
 /// Drives one level scene: freezes time until the info panel is dismissed, runs pause, game over
@@ -77,6 +78,7 @@ public class GameManager : MonoBehaviour
 	public Text gamecompletetext;
 	private void RequestInterstitial()
 	{
+		Advertisement.Load("interstitial");
 	}		
 	#endregion
 	

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 
 public class MainMenu : MonoBehaviour {
 
@@ -43,6 +44,7 @@ public class MainMenu : MonoBehaviour {
 
 
 	void RequestBanner() {
+		Advertisement.Banner.Show("banner");
 	}
 	
 	void Start() {

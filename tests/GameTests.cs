@@ -220,4 +220,14 @@ public class GameTests
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(GameManager.pause);
 	}
+	
+	// Job 10
+	[Fact]
+	public void EachScreenShowsOneInterstitialPerSceneLoad()
+	{
+		Assert.Contains("ad: banner shown", Play(0));
+		string output = Play(1, "wait 1", "key Space", "key P", "wait 2", "click resumebtn", "key P", "wait 2", "click replaybtn", "click replayyesbtn", "wait 1", "key Space", "key P", "wait 1");
+		Assert.Equal(2, Count(output, "ad: interstitial shown"));
+		Assert.Equal(3, Count(output, "ad: interstitial loaded"));
+	}
 }
