@@ -85,6 +85,8 @@ public class PlayerManager : MonoBehaviour {
 			
 		case "Terrorist_Bullet":
 				HealthAdjust(terroristBulletDamage);
+				if(playerHealth == 0 && !GameManager.gameOver)
+					FindObjectOfType<GameManager>().GameOver();
 				break;
 		default:
 			break;

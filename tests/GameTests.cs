@@ -230,4 +230,93 @@ public class GameTests
 		Assert.Equal(2, Count(output, "ad: interstitial shown"));
 		Assert.Equal(3, Count(output, "ad: interstitial loaded"));
 	}
+	
+	// Job 12
+	[Fact]
+	public void EnemiesHoldTheirSpotOrRunToTheirWaypointsAndFire()
+	{
+		Play(1, "wait 1", "key Space", "wait 7");
+		Assert.Equal(0, Vector3.Distance(GameObject.Find("Mafia").transform.position, new Vector3(0, 1, 30)));
+		Assert.True(Vector3.Distance(GameObject.Find("Terrorist").transform.position, new Vector3(-30, 1, 40)) <= 1);
+		Assert.True(Vector3.Distance(GameObject.Find("Boss").transform.position, new Vector3(10, 1, 50)) <= 1);
+		Assert.True(Find<PlayerManager>("Player").playerHealth < 100);
+		string output = Play(1, "wait 1", "key Space", "wait 5.5", "where Terrorist", "wait 1", "where Terrorist");
+		Assert.Contains("playing runAnimation", output);
+		Assert.Contains("playing takeCoverAnim", output);
+	}
+	
+	[Theory]
+	[InlineData(3, "1 2 1 0 1 2")]
+	[InlineData(2, "1 0 1 0 1 0")]
+	[InlineData(1, "0 0 0 0 0 0")]
+	public void WaypointsAreVisitedBackAndForth(int points, string order)
+	{
+		MarineTroopHitDownToRun troop = new GameObject("Runner").AddComponent<MarineTroopHitDownToRun>();
+		troop.terroristPoints = new Transform[points];
+		Call(troop, "InitialMove");
+		string visited = string.Join(" ", Enumerable.Range(0, 6).Select(i =>
+		{
+			Call(troop, "changePosition");
+			return typeof(MarineTroopHitDownToRun).GetField("randomPoint", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(troop);
+		}));
+		Assert.Equal(order, visited);
+	}
+	
+	[Fact]
+	public void AnEnemyFiresOncePerFireRate()
+	{
+		Play(1, "wait 1", "key Space", "wait 0.5");
+		MarineTroopHitDownToRun boss = Find<MarineTroopHitDownToRun>("Boss");
+		typeof(MarineTroopHitDownToRun).GetField("fire", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(boss, true);
+		int before = EngineLoop.scene.Count(g => g.name == "TerroristBullet");
+		Call(boss, "Attack");
+		Call(boss, "Attack");
+		Assert.Equal(before + 1, EngineLoop.scene.Count(g => g.name == "TerroristBullet"));
+	}
+	
+	// Job 11
+	[Fact]
+	public void AnEnemyBulletCostsHealthWithTheHitSoundAndTheHurtFlash()
+	{
+		string output = Play(1, "wait 1", "key Space", "wait 1.5", "show");
+		int health = Find<PlayerManager>("Player").playerHealth;
+		Assert.InRange(health, 5, 95);
+		Assert.Contains("label \"" + health + "\"", output);
+		Assert.Contains("sound bulletHitFX", output);
+		Assert.Contains("music lowHealthFX", output);
+		Assert.Contains("texture hurtTex", output);
+		Assert.Contains("texture healthTex", output);
+	}
+	
+	[Fact]
+	public void HealthBarTurnsCriticalAtThirtyHealthFloorsAtZeroAndOtherTagsDoNothing()
+	{
+		Play(1);
+		PlayerManager player = Find<PlayerManager>("Player");
+		SphereCollider stone = new GameObject("Stone").AddComponent<SphereCollider>();
+		Call(Find<PlayerCollider>("PlayerBody"), "OnTriggerEnter", stone);
+		Assert.Equal(100, player.playerHealth);
+		player.playerHealth = 30;
+		Assert.Contains("texture criticalHealthTex", Run("wait 0.02", "show"));
+		player.playerHealth = 3;
+		stone.gameObject.tag = "Terrorist_Bullet";
+		Call(Find<PlayerCollider>("PlayerBody"), "OnTriggerEnter", stone);
+		Assert.Equal(0, player.playerHealth);
+		Assert.True(GameManager.gameOver);
+	}
+	
+	// Job 8
+	[Fact]
+	public void HealthReachingZeroShowsGameOverAndReplayStartsAgain()
+	{
+		string output = Play(1, "wait 1", "key Space", "wait 40", "show");
+		Assert.Equal(0, Find<PlayerManager>("Player").playerHealth);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(1, Count(output, "sound dialogueMoveFX"));
+		Assert.Contains("ui replaybtn button\nui hmebtn button\n", output);
+		Assert.DoesNotContain("texture textureBG", output.Substring(output.LastIndexOf("scene 1")));
+		Run("click replaybtn", "click replayyesbtn", "wait 1");
+		Assert.Equal(100, Find<PlayerManager>("Player").playerHealth);
+		Assert.False(GameManager.gameOver);
+	}
 }
