@@ -259,7 +259,7 @@ public class GameManager : MonoBehaviour
 			if (PlayerPrefs.GetString("Music")!="OFF")
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			PlayerPrefs.SetInt("Level4",1);
-			PlayerPrefs.SetInt("minTime_2", Mathf.FloorToInt(levelTime));
+			PlayerPrefs.SetInt("minTime_3", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -277,7 +277,7 @@ public class GameManager : MonoBehaviour
 			if (PlayerPrefs.GetString("Music")!="OFF")
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			PlayerPrefs.SetInt("Level5",1);
-			PlayerPrefs.SetInt("minTime_2", Mathf.FloorToInt(levelTime));
+			PlayerPrefs.SetInt("minTime_4", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -296,7 +296,7 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level6",1);
-			PlayerPrefs.SetInt("minTime_2", Mathf.FloorToInt(levelTime));
+			PlayerPrefs.SetInt("minTime_5", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -315,7 +315,7 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level7",1);
-			PlayerPrefs.SetInt("minTime_2", Mathf.FloorToInt(levelTime));
+			PlayerPrefs.SetInt("minTime_6", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -334,7 +334,7 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level8",1);
-			PlayerPrefs.SetInt("minTime_2", Mathf.FloorToInt(levelTime));
+			PlayerPrefs.SetInt("minTime_7", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -353,7 +353,7 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level9",1);
-			PlayerPrefs.SetInt("minTime_2", Mathf.FloorToInt(levelTime));
+			PlayerPrefs.SetInt("minTime_8", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -372,7 +372,7 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level10",1);
-			PlayerPrefs.SetInt("minTime_2", Mathf.FloorToInt(levelTime));
+			PlayerPrefs.SetInt("minTime_9", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -386,7 +386,7 @@ public class GameManager : MonoBehaviour
 			}
 		}
 		else
-			PlayerPrefs.SetInt("minTime_3", Mathf.FloorToInt(levelTime));
+			PlayerPrefs.SetInt("minTime_10", Mathf.FloorToInt(levelTime));
 		
 		// Runs after the branch so every level, including the else case, ends frozen with input
 		// blocked.

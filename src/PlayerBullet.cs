@@ -43,6 +43,7 @@ public class PlayerBullet : MonoBehaviour {
 							GameObject hitParticle = Instantiate(otherHit,transform.position,transform.rotation) as GameObject;				
 							Destroy(hitParticle,2.00f);
 						}
+						target.transform.root.GetComponent<ActivationCodeHitDown>().enabled = true;
 						targetHit = true;
 					}
 					// Clearing castHit stops later frames from rechecking this hit, and targetHit

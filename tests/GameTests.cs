@@ -319,4 +319,80 @@ public class GameTests
 		Assert.Equal(100, Find<PlayerManager>("Player").playerHealth);
 		Assert.False(GameManager.gameOver);
 	}
+	
+	// Job 13
+	[Fact]
+	public void ABulletReachingAnEnemySpawnsItsHitEffectAndTakesItDown()
+	{
+		Play(1, "wait 1", "key Space", "aim MafiaHead", "fire", "wait 0.5", "aim Terrorist", "fire", "wait 1");
+		Assert.NotNull(GameObject.Find("HeadHit"));
+		Assert.NotNull(GameObject.Find("BodyHit"));
+		Assert.False(Find<MarineTroopHitDownToRun>("Mafia").enabled);
+		Assert.False(Find<MarineTroopHitDownToRun>("Terrorist").enabled);
+		Assert.True(Find<MarineTroopHitDownToRun>("Boss").enabled);
+		Assert.Equal(3, Find<Gun>("M24_Gun").ammo);
+		Run("wait 2");
+		Assert.Null(GameObject.Find("HeadHit"));
+	}
+	
+	[Fact]
+	public void NoShotBehindTheInfoBoxOrWithoutAmmo()
+	{
+		Play(1, "wait 1", "fire");
+		Assert.Equal(5, Find<Gun>("M24_Gun").ammo);
+		string output = Run("key Space", "aim BossPoint2", "fire", "fire", "fire", "fire", "fire", "fire", "show");
+		Assert.Equal(0, Find<Gun>("M24_Gun").ammo);
+		Assert.Equal(10, Find<Gun>("M24_Semi").ammo);
+		Assert.True(Find<PlayerManager>("Player").m24_Gun_Empty);
+		Assert.False(Find<PlayerManager>("Player").m24_Semi_Empty);
+		Assert.Contains("label \"0\"", output.Substring(output.LastIndexOf("scene 1")));
+	}
+	
+	// Job 9
+	[Fact]
+	public void TheLastEnemyDownClearsTheLevelAndNextLoadsTheNextLevel()
+	{
+		string output = Play(1, "wait 1", "key Space", "aim MafiaHead", "fire", "wait 1", "aim TerroristHead", "fire", "wait 1", "show");
+		Assert.False(GameManager.levelClear);
+		output = Run("aim BossHead", "fire", "wait 1", "show", "prefs");
+		Assert.True(GameManager.levelClear);
+		Assert.Contains("ui nextbtn button\nui replaybtn button\nui hmebtn button\n", output);
+		Assert.Contains("Level2 = 1", output);
+		Assert.Matches("minTime_1 = \\d+\n", output);
+		float steady = PlayerPrefs.GetFloat("Level2SteadyAimTime");
+		Assert.InRange(steady, 140, 150);
+		Run("click nextbtn", "click nextlevelbtnyes", "wait 0.02");
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.Equal(steady, Find<FPSInputController>("Player").steadyAimTime);
+	}
+	
+	[Theory]
+	[InlineData("wait 70", 0, 80)]
+	[InlineData("wait 100", 0, 60)]
+	[InlineData("wait 70", 200, 200)]
+	public void SecondsUnderTheTargetCarryIntoTheNextSteadyAimTimeNeverLowered(string wait, float saved, float expected)
+	{
+		PlayerPrefs.SetFloat("Level2SteadyAimTime", saved);
+		Assert.InRange(LevelClearAfter(1, wait), expected - 0.1f, expected + 0.1f);
+	}
+	
+	[Theory]
+	[InlineData(1)]
+	[InlineData(3)]
+	[InlineData(10)]
+	public void EachLevelSavesItsTimeUnderItsOwnKey(int level)
+	{
+		LevelClearAfter(level, "wait 2");
+		Assert.Equal(new[] { "minTime_" + level }, PlayerPrefs.All.Keys.Where(k => k.StartsWith("minTime")));
+		Assert.Equal(2, PlayerPrefs.GetInt("minTime_" + level));
+	}
+	
+	[Fact]
+	public void NextFromLevelTenCongratulatesAndLoadsLevelOne()
+	{
+		LevelClearAfter(10, "wait 1");
+		string output = Run("wait 0.02", "show", "click nextbtn", "click nextlevelbtnyes");
+		Assert.Contains("ui gamecompletetext text \"CONGRATULATIONS GAME COMPLETED\"", output);
+		Assert.Equal(1, Application.loadedLevel);
+	}
 }
