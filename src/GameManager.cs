@@ -218,7 +218,9 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level2",1);
-			PlayerPrefs.SetInt("minTime_1", Mathf.FloorToInt(levelTime));
+			// Keeps the fastest clear; a level never cleared has no time to beat.
+			if (PlayerPrefs.GetInt("minTime_1", int.MaxValue) > Mathf.FloorToInt(levelTime))
+				PlayerPrefs.SetInt("minTime_1", Mathf.FloorToInt(levelTime));
 			
 			// Saved time: with a 90 s target cleared at 70 s, 20 s remain; anything over the
 			// target gives 0.
@@ -241,7 +243,8 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level3",1);
-			PlayerPrefs.SetInt("minTime_2", Mathf.FloorToInt(levelTime));
+			if (PlayerPrefs.GetInt("minTime_2", int.MaxValue) > Mathf.FloorToInt(levelTime))
+				PlayerPrefs.SetInt("minTime_2", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -259,7 +262,8 @@ public class GameManager : MonoBehaviour
 			if (PlayerPrefs.GetString("Music")!="OFF")
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			PlayerPrefs.SetInt("Level4",1);
-			PlayerPrefs.SetInt("minTime_3", Mathf.FloorToInt(levelTime));
+			if (PlayerPrefs.GetInt("minTime_3", int.MaxValue) > Mathf.FloorToInt(levelTime))
+				PlayerPrefs.SetInt("minTime_3", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -277,7 +281,8 @@ public class GameManager : MonoBehaviour
 			if (PlayerPrefs.GetString("Music")!="OFF")
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			PlayerPrefs.SetInt("Level5",1);
-			PlayerPrefs.SetInt("minTime_4", Mathf.FloorToInt(levelTime));
+			if (PlayerPrefs.GetInt("minTime_4", int.MaxValue) > Mathf.FloorToInt(levelTime))
+				PlayerPrefs.SetInt("minTime_4", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -296,7 +301,8 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level6",1);
-			PlayerPrefs.SetInt("minTime_5", Mathf.FloorToInt(levelTime));
+			if (PlayerPrefs.GetInt("minTime_5", int.MaxValue) > Mathf.FloorToInt(levelTime))
+				PlayerPrefs.SetInt("minTime_5", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -315,7 +321,8 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level7",1);
-			PlayerPrefs.SetInt("minTime_6", Mathf.FloorToInt(levelTime));
+			if (PlayerPrefs.GetInt("minTime_6", int.MaxValue) > Mathf.FloorToInt(levelTime))
+				PlayerPrefs.SetInt("minTime_6", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -334,7 +341,8 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level8",1);
-			PlayerPrefs.SetInt("minTime_7", Mathf.FloorToInt(levelTime));
+			if (PlayerPrefs.GetInt("minTime_7", int.MaxValue) > Mathf.FloorToInt(levelTime))
+				PlayerPrefs.SetInt("minTime_7", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -353,7 +361,8 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level9",1);
-			PlayerPrefs.SetInt("minTime_8", Mathf.FloorToInt(levelTime));
+			if (PlayerPrefs.GetInt("minTime_8", int.MaxValue) > Mathf.FloorToInt(levelTime))
+				PlayerPrefs.SetInt("minTime_8", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -372,7 +381,8 @@ public class GameManager : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(levelClearFX);
 			
 			PlayerPrefs.SetInt("Level10",1);
-			PlayerPrefs.SetInt("minTime_9", Mathf.FloorToInt(levelTime));
+			if (PlayerPrefs.GetInt("minTime_9", int.MaxValue) > Mathf.FloorToInt(levelTime))
+				PlayerPrefs.SetInt("minTime_9", Mathf.FloorToInt(levelTime));
 			
 			nextSteadyTime -= levelTime;
 			if (nextSteadyTime <= 0)
@@ -385,7 +395,7 @@ public class GameManager : MonoBehaviour
 				PlayerPrefs.SetFloat("Level10SteadyAimTime", (nextSteadyTime + player.GetComponent<FPSInputController>().steadyAimTime));
 			}
 		}
-		else
+		else if (PlayerPrefs.GetInt("minTime_10", int.MaxValue) > Mathf.FloorToInt(levelTime))
 			PlayerPrefs.SetInt("minTime_10", Mathf.FloorToInt(levelTime));
 		
 		// Runs after the branch so every level, including the else case, ends frozen with input

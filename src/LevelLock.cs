@@ -31,7 +31,7 @@ public class LevelLock : MonoBehaviour
                 this.GetComponent<Button>().interactable = true;
                 lockstate = "blue";
             }
-            this.GetComponent<Image>().sprite = Resources.Load<Sprite>(lockstate + @"\" + lockstate);
+            this.GetComponent<Image>().sprite = Resources.Load<Sprite>(lockstate + "/" + lockstate);
         }
     }
     public void ChangeState()
@@ -47,7 +47,7 @@ public class LevelLock : MonoBehaviour
             this.GetComponent<Button>().interactable = true;
             lockstate = "blue";
         }
-        this.GetComponent<Image>().sprite = Resources.Load<Sprite>(lockstate + @"\" + lockstate);
+        this.GetComponent<Image>().sprite = Resources.Load<Sprite>(lockstate + "/" + lockstate);
     }
     // Update is called once per frame
     void Update()

@@ -81,6 +81,7 @@ public class MainMenu : MonoBehaviour {
 			sound = true;
 		} else {
 			sound = false;
+			GetComponent<AudioSource>().enabled = false;
 		}
 
 		if (PlayerPrefs.GetString ("Music") != "OFF") {
@@ -195,7 +196,7 @@ public class MainMenu : MonoBehaviour {
 			}
 			// Buttons depend on the saved UnlockedLevel, which reads as 0 when the key is missing,
 			// so a fresh save offers only the first level.
-			if (PlayerPrefs.GetInt("UnlockedLevel") == 2 || PlayerPrefs.GetInt("UnlockedLevel") == 3) {
+			if (PlayerPrefs.GetInt("UnlockedLevel") >= 2) {
 				if (GUI.Button(new Rect(Screen.width*dialogueXPos + Screen.width*0.05f, Screen.height*0.375f, Screen.width*0.3f, Screen.height*0.1f), string.Empty, mainMenuSkin.customStyles[5])) {
 					GetComponent<AudioSource>().PlayOneShot(selectFX);
 					load = true;

@@ -99,20 +99,22 @@ public class MarineTroopHitDownToRun : MonoBehaviour
     }
 
     /// <summary>
-    /// Steps randomPoint back and forth through terroristPoints. With 3 points the order is
+    /// Steps randomPoint back and forth through the enemy's own waypoints (bossPoints for a boss,
+    /// else terroristPoints). With 3 points the order is
     /// 0,1,2,1,0,1,2… because hitting the end drops the index back to 2 and the reverse block
     /// lowers it again in the same call. With 2 points the order is 0,1,0,1…
     /// </summary>
     void changePosition()
     {
-        if (forward && randomPoint < terroristPoints.Length)
+        Transform[] points = enemyType == Enemies.boss ? bossPoints : terroristPoints;
+        if (forward && randomPoint < points.Length)
         {
             // With one point the index stays at 0, since there is nowhere else to go.
-            if (terroristPoints.Length != 1)
+            if (points.Length != 1)
             {
                 randomPoint++;
             }
-            if (randomPoint == terroristPoints.Length)
+            if (randomPoint == points.Length)
             {
                 randomPoint--;
                 forward = false;
@@ -133,7 +135,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
 
         // With zero or one waypoint the soldier never moves, so each tick toggles cover instead of
         // starting a run.
-        if (terroristPoints.Length == 1 || terroristPoints.Length == 0)
+        if (points.Length == 1 || points.Length == 0)
         {
             takeCover = !takeCover;
         }
@@ -211,7 +213,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
                 break;
             case Enemies.terrorist:
                 // A waypoint counts as reached within 1 unit.
-                if (Vector3.Distance(transform.position, terroristPoints[randomPoint].position) <= 1)
+                if (terroristPoints.Length == 0 || Vector3.Distance(transform.position, terroristPoints[randomPoint].position) <= 1)
                 {
                     nextPointReached = true;
                 }
@@ -268,8 +270,8 @@ public class MarineTroopHitDownToRun : MonoBehaviour
             
                 break;
             case Enemies.boss:
-                // The index comes from changePosition, which steps through terroristPoints.
-                if (Vector3.Distance(transform.position, bossPoints[randomPoint].position) <= 1)
+                // The index comes from changePosition, which steps through bossPoints for a boss.
+                if (bossPoints.Length == 0 || Vector3.Distance(transform.position, bossPoints[randomPoint].position) <= 1)
                 {
                     nextPointReached = true;
                 }

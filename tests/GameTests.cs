@@ -78,6 +78,8 @@ public class GameTests
 		Assert.EndsWith("quit\n", Play(0, "key Escape"));
 		PlayerPrefs.SetString("Music", "OFF");
 		Assert.DoesNotContain("music", Play(0, "show"));
+		PlayerPrefs.SetString("Sound", "OFF");
+		Assert.DoesNotContain("sound menuMoveFX", Play(0, "wait 1", "show"));
 	}
 	
 	// Job 2
@@ -96,8 +98,8 @@ public class GameTests
 	[InlineData(0, "level1", 2)]
 	[InlineData(2, "level1 level2", 3)]
 	[InlineData(3, "level1 level2 level3", 4)]
-	[InlineData(4, "level1 level3", 5)]
-	[InlineData(5, "level1 level3", 6)]
+	[InlineData(4, "level1 level2 level3", 5)]
+	[InlineData(5, "level1 level2 level3", 6)]
 	public void LevelButtonsFollowUnlockedLevel(int unlocked, string buttons, int lastScene)
 	{
 		PlayerPrefs.SetInt("UnlockedLevel", unlocked);
@@ -245,6 +247,17 @@ public class GameTests
 		Assert.Contains("playing takeCoverAnim", output);
 	}
 	
+	[Fact]
+	public void ATerroristWithoutWaypointsHoldsItsSpotAndABossRunsBetweenItsOwnPoints()
+	{
+		Play(1);
+		Find<MarineTroopHitDownToRun>("Terrorist").terroristPoints = new Transform[0];
+		Find<MarineTroopHitDownToRun>("Boss").terroristPoints = new Transform[0];
+		Run("wait 1", "key Space", "wait 16");
+		Assert.Equal(0, Vector3.Distance(GameObject.Find("Terrorist").transform.position, new Vector3(-40, 1, 45)));
+		Assert.True(Vector3.Distance(GameObject.Find("Boss").transform.position, new Vector3(25, 1, 50)) <= 1);
+	}
+	
 	[Theory]
 	[InlineData(3, "1 2 1 0 1 2")]
 	[InlineData(2, "1 0 1 0 1 0")]
@@ -385,6 +398,10 @@ public class GameTests
 		LevelClearAfter(level, "wait 2");
 		Assert.Equal(new[] { "minTime_" + level }, PlayerPrefs.All.Keys.Where(k => k.StartsWith("minTime")));
 		Assert.Equal(2, PlayerPrefs.GetInt("minTime_" + level));
+		LevelClearAfter(level, "wait 3");
+		Assert.Equal(2, PlayerPrefs.GetInt("minTime_" + level));
+		LevelClearAfter(level, "wait 1");
+		Assert.Equal(1, PlayerPrefs.GetInt("minTime_" + level));
 	}
 	
 	[Fact]

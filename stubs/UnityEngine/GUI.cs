@@ -68,11 +68,11 @@ namespace UnityEngine
 	public static class Resources
 	{
 		/// <summary>
-		/// Finds Resources/path.png in the working folder; a backslash separates folders.
+		/// Finds Resources/path.png in the working folder; only a forward slash separates folders.
 		/// </summary>
 		public static T Load<T>(string path) where T : Object, new()
 		{
-			string file = Path.Combine("Resources", path.Replace('\\', '/') + ".png");
+			string file = Path.Combine("Resources", path + ".png");
 			return File.Exists(file) ? new T { name = Path.GetFileNameWithoutExtension(file) } : null;
 		}
 	}

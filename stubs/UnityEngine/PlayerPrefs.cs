@@ -36,7 +36,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt(string key) { return All.TryGetValue(key, out object value) && value is int ? (int)value : 0; }
+		public static int GetInt(string key, int defaultValue = 0) { return All.TryGetValue(key, out object value) && value is int ? (int)value : defaultValue; }
 		public static float GetFloat(string key) { return All.TryGetValue(key, out object value) && value is float ? (float)value : 0; }
 		public static string GetString(string key) { return All.TryGetValue(key, out object value) ? value as string ?? "" : ""; }
 		public static void SetInt(string key, int value) { Set(key, value); }
