@@ -67,7 +67,6 @@ public class GameTests
 		return PlayerPrefs.GetFloat("Level" + (level + 1) + "SteadyAimTime");
 	}
 	
-	// Job 1
 	[Fact]
 	public void MainMenuSlidesInWithASoundEachMusicAndEscapeQuitsFromTheMainScreen()
 	{
@@ -82,7 +81,6 @@ public class GameTests
 		Assert.DoesNotContain("sound menuMoveFX", Play(0, "wait 1", "show"));
 	}
 	
-	// Job 2
 	[Fact]
 	public void PlayOffersLevelOneWhichLoadsSceneTwoAndBackSaves()
 	{
@@ -110,7 +108,6 @@ public class GameTests
 		Assert.Equal(lastScene, Application.loadedLevel);
 	}
 	
-	// Job 3
 	[Fact]
 	public void SettingsTurnMusicAndSoundOffAndOnAndSaveThem()
 	{
@@ -125,7 +122,6 @@ public class GameTests
 		Assert.Contains("button play", output);
 	}
 	
-	// Job 4
 	[Fact]
 	public void ResetWarnsAndYesWipesEverySavedValueWhileNoReturnsToSettings()
 	{
@@ -137,7 +133,6 @@ public class GameTests
 		Assert.Empty(PlayerPrefs.All);
 	}
 	
-	// Job 5
 	[Theory]
 	[InlineData(0, "ui Level3 button locked sprite red")]
 	[InlineData(1, "ui Level3 button sprite blue")]
@@ -150,7 +145,6 @@ public class GameTests
 		Assert.Contains("ui Level2 button locked sprite red", output);
 	}
 	
-	// Job 6
 	[Fact]
 	public void LevelStartsFrozenAndAKeyAfterTheInfoBoxStartsPlay()
 	{
@@ -193,7 +187,6 @@ public class GameTests
 		Assert.Contains("nothing to click: pause", output);
 	}
 	
-	// Job 7
 	[Fact]
 	public void PauseShowsItsPanelResumeRestoresPlayAndHomeLoadsTheMenu()
 	{
@@ -223,7 +216,6 @@ public class GameTests
 		Assert.False(GameManager.pause);
 	}
 	
-	// Job 10
 	[Fact]
 	public void EachScreenShowsOneInterstitialPerSceneLoad()
 	{
@@ -233,7 +225,6 @@ public class GameTests
 		Assert.Equal(3, Count(output, "ad: interstitial loaded"));
 	}
 	
-	// Job 12
 	[Fact]
 	public void EnemiesHoldTheirSpotOrRunToTheirWaypointsAndFire()
 	{
@@ -287,7 +278,6 @@ public class GameTests
 		Assert.Equal(before + 1, EngineLoop.scene.Count(g => g.name == "TerroristBullet"));
 	}
 	
-	// Job 11
 	[Fact]
 	public void AnEnemyBulletCostsHealthWithTheHitSoundAndTheHurtFlash()
 	{
@@ -318,7 +308,6 @@ public class GameTests
 		Assert.True(GameManager.gameOver);
 	}
 	
-	// Job 8
 	[Fact]
 	public void HealthReachingZeroShowsGameOverAndReplayStartsAgain()
 	{
@@ -333,7 +322,6 @@ public class GameTests
 		Assert.False(GameManager.gameOver);
 	}
 	
-	// Job 13
 	[Fact]
 	public void ABulletReachingAnEnemySpawnsItsHitEffectAndTakesItDown()
 	{
@@ -361,7 +349,6 @@ public class GameTests
 		Assert.Contains("label \"0\"", output.Substring(output.LastIndexOf("scene 1")));
 	}
 	
-	// Job 9
 	[Fact]
 	public void TheLastEnemyDownClearsTheLevelAndNextLoadsTheNextLevel()
 	{
