@@ -50,7 +50,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
     private bool nextPointReached;
     private bool forward;
     private bool reverse;
-    private int randomPoint;
+    private int currentPoint;
     private float bossTime;
     
     public void instantiateEnemyFunction()
@@ -91,7 +91,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
 
     void InitialMove()
     {
-        randomPoint = 0;
+        currentPoint = 0;
         nextPointReached = false;
         // The first waypoint change comes 10 s after this call, then one every 7 s.
         InvokeRepeating("changePosition", 10, 7f);
@@ -99,7 +99,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
     }
 
     /// <summary>
-    /// Steps randomPoint back and forth through the enemy's own waypoints (bossPoints for a boss,
+    /// Steps currentPoint back and forth through the enemy's own waypoints (bossPoints for a boss,
     /// else terroristPoints). With 3 points the order is
     /// 0,1,2,1,0,1,2… because hitting the end drops the index back to 2 and the reverse block
     /// lowers it again in the same call. With 2 points the order is 0,1,0,1…
@@ -107,27 +107,27 @@ public class MarineTroopHitDownToRun : MonoBehaviour
     void changePosition()
     {
         Transform[] points = enemyType == Enemies.boss ? bossPoints : terroristPoints;
-        if (forward && randomPoint < points.Length)
+        if (forward && currentPoint < points.Length)
         {
             // With one point the index stays at 0, since there is nowhere else to go.
             if (points.Length != 1)
             {
-                randomPoint++;
+                currentPoint++;
             }
-            if (randomPoint == points.Length)
+            if (currentPoint == points.Length)
             {
-                randomPoint--;
+                currentPoint--;
                 forward = false;
                 reverse = true;
             }
         }
-        if (reverse && randomPoint >= 0)
+        if (reverse && currentPoint >= 0)
         {
-            randomPoint--;
-            if (randomPoint < 0)
+            currentPoint--;
+            if (currentPoint < 0)
             {
                 // -1 becomes 1, so the first point is not visited twice in a row.
-                randomPoint += 2;
+                currentPoint += 2;
                 forward = true;
                 reverse = false;
             }
@@ -213,7 +213,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
                 break;
             case Enemies.terrorist:
                 // A waypoint counts as reached within 1 unit.
-                if (terroristPoints.Length == 0 || Vector3.Distance(transform.position, terroristPoints[randomPoint].position) <= 1)
+                if (terroristPoints.Length == 0 || Vector3.Distance(transform.position, terroristPoints[currentPoint].position) <= 1)
                 {
                     nextPointReached = true;
                 }
@@ -258,7 +258,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
                 {
                     // Faces straight at the waypoint and moves at 10 units per second in local
                     // forward.
-                    transform.forward = terroristPoints[randomPoint].position - transform.position;
+                    transform.forward = terroristPoints[currentPoint].position - transform.position;
                     transform.Translate(Vector3.forward * 10f * Time.deltaTime);
                     GetComponent<Animation>().CrossFade(runAnimation.name, 0.3f, PlayMode.StopAll);
                     // Set on every running frame, so the terrorist always reaches a waypoint in
@@ -271,7 +271,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
                 break;
             case Enemies.boss:
                 // The index comes from changePosition, which steps through bossPoints for a boss.
-                if (bossPoints.Length == 0 || Vector3.Distance(transform.position, bossPoints[randomPoint].position) <= 1)
+                if (bossPoints.Length == 0 || Vector3.Distance(transform.position, bossPoints[currentPoint].position) <= 1)
                 {
                     nextPointReached = true;
                 }
@@ -311,7 +311,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour
                 }
                 else
                 {
-                    transform.forward = bossPoints[randomPoint].position - transform.position;
+                    transform.forward = bossPoints[currentPoint].position - transform.position;
                     // The boss runs at 30 units per second, three times the terrorist speed.
                     transform.Translate(Vector3.forward * 30f * Time.deltaTime);
                     GetComponent<Animation>().CrossFade(runAnimation.name, 0.3f, PlayMode.StopAll);

@@ -261,7 +261,7 @@ public class GameTests
 		string visited = string.Join(" ", Enumerable.Range(0, 6).Select(i =>
 		{
 			Call(troop, "changePosition");
-			return typeof(MarineTroopHitDownToRun).GetField("randomPoint", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(troop);
+			return typeof(MarineTroopHitDownToRun).GetField("currentPoint", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(troop);
 		}));
 		Assert.Equal(order, visited);
 	}
