@@ -420,7 +420,7 @@ public class GameManager : MonoBehaviour
 		{
 			if (!pauseMenuReached)
 			{
-				pauseXPos = Mathf.Lerp(pauseXPos,0.58f,0.099999994f);
+				pauseXPos = Mathf.Lerp(pauseXPos,0.58f,0.1f);
 				// Needed because the lerp never reaches 0.58 exactly; pauseMenuReached is cleared
 				// again only on resume.
 				if (pauseXPos <= 0.6f)

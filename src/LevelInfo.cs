@@ -117,7 +117,7 @@ public class LevelInfo : MonoBehaviour
 		{
 			// Each frame moves 10% of the way toward -0.2; since that is past 0 the box reaches x
 			// = 0 in a finite number of frames, which sets the flag.
-			xPos = Mathf.Lerp(xPos,-0.2f,0.099999994f);
+			xPos = Mathf.Lerp(xPos,-0.2f,0.1f);
 			if (xPos <= 0)
 				xPosReached = true;
 		}

@@ -104,7 +104,7 @@ public class MainMenu : MonoBehaviour {
 			// Each frame closes 80% of the remaining gap to 0.1, so from a start of -300 (a
 			// 1000-pixel-wide screen) the gap goes 300.1, 60.02, 12.0 and so on, passing 0.05
 			// after about six frames.
-			playXPos = Mathf.Lerp(playXPos, 0.1f, 0.79999995f);
+			playXPos = Mathf.Lerp(playXPos, 0.1f, 0.8f);
 			if (playXPos>=0.05f) {
 				playXPosReached = true;
 				// Each button starts its slide only once the one above it lands, which staggers
@@ -116,7 +116,7 @@ public class MainMenu : MonoBehaviour {
 		}
 
 		if (!settingsXPosReached) {
-			settingsXPos = Mathf.Lerp(settingsXPos, 0.1f, 0.79999995f);
+			settingsXPos = Mathf.Lerp(settingsXPos, 0.1f, 0.8f);
 			if (settingsXPos>=0.05f) {
 				settingsXPosReached = true;
 				moreAppsXPos = -Screen.width*0.3f;
@@ -126,7 +126,7 @@ public class MainMenu : MonoBehaviour {
 		}
 
 		if (!moreAppsXPosReached) {
-			moreAppsXPos = Mathf.Lerp(moreAppsXPos, 0.1f, 0.79999995f);
+			moreAppsXPos = Mathf.Lerp(moreAppsXPos, 0.1f, 0.8f);
 			if (moreAppsXPos>=0.05f) {
 				moreAppsXPosReached = true;
 				exitXPos = -Screen.width*0.3f;
@@ -136,7 +136,7 @@ public class MainMenu : MonoBehaviour {
 		}
 
 		if (!exitXPosReached) {
-			exitXPos = Mathf.Lerp(exitXPos, 0.1f, 0.79999995f);
+			exitXPos = Mathf.Lerp(exitXPos, 0.1f, 0.8f);
 			if (exitXPos>=0.05f) {
 				exitXPosReached = true;
 				GetComponent<AudioSource>().PlayOneShot(menuMoveFX);
@@ -149,7 +149,7 @@ public class MainMenu : MonoBehaviour {
 			if (!dialogueXPosReached) {
 				// The dialogue closes 20% of its gap to 0.05 each frame and counts as arrived at
 				// 0, which stops it before it reaches its target.
-				dialogueXPos = Mathf.Lerp(dialogueXPos, 0.05f, 0.19999999f);
+				dialogueXPos = Mathf.Lerp(dialogueXPos, 0.05f, 0.2f);
 				if (dialogueXPos>=0) {
 					dialogueXPosReached = true;
 				}

@@ -63,7 +63,7 @@ public class PlayerManager : MonoBehaviour {
 		}
 		// The bar closes about 10% of the gap each frame, so after one hit it goes from 1.0 toward
 		// 0.95 and reaches 0.995.
-		healthTexWidth = Mathf.Lerp(healthTexWidth, playerHealth/100.0f, (0.099999994f));
+		healthTexWidth = Mathf.Lerp(healthTexWidth, playerHealth/100.0f, 0.1f);
 		if(hurt)
 			HurtTexAlphaAdjust();
 		
