@@ -36,11 +36,11 @@ public class PlayerBullet : MonoBehaviour {
 					//spawn hit object
 					if(!targetHit){
 						if(target.collider.tag == "Head"){
-							GameObject hitParticle = Instantiate(headHit,transform.position,transform.rotation) as GameObject;				
+							GameObject hitParticle = Instantiate(headHit,transform.position,transform.rotation);				
 							Destroy(hitParticle,2.00f);
 						}
 						else{
-							GameObject hitParticle = Instantiate(otherHit,transform.position,transform.rotation) as GameObject;				
+							GameObject hitParticle = Instantiate(otherHit,transform.position,transform.rotation);				
 							Destroy(hitParticle,2.00f);
 						}
 						target.transform.root.GetComponent<ActivationCodeHitDown>().enabled = true;
